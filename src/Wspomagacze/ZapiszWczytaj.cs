@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+
+namespace Wspomagacze
+{
+	public static class ZapiszWczytaj
+	{
+		private static readonly string FOLDER_ZAPISU = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "\\Hunters\\";
+
+		public static void UzupelnienieBrakow()
+		{
+			// Must run before WczytajDane, because DirectoryInfo.GetFiles throws when the folder
+			// is missing.
+			if (!Directory.Exists(FOLDER_ZAPISU))
+			{
+				Directory.CreateDirectory(FOLDER_ZAPISU);
+			}
+		}
+
+		public static bool KatalogZapisu(string plik)
+		{
+			if (!File.Exists(FOLDER_ZAPISU + plik))
+			{
+				return false;
+			}
+			return true;
+		}
+
+		public static void NadpiszDane(string plik, string zapisString)
+		{
+			// Writes only when the file does not exist yet. An existing file is left unchanged.
+			if (!KatalogZapisu(plik))
+			{
+				File.WriteAllText(FOLDER_ZAPISU + plik, zapisString);
+			}
+		}
+
+		public static string WczytajDane(string plik)
+		{
+			// Ignores plik and returns the contents of the most recently written .txt file.
+			// Returns null if there is none.
+			FileInfo[] files = new DirectoryInfo(FOLDER_ZAPISU).GetFiles("*.txt");
+			FileInfo fileInfo = null;
+			foreach (FileInfo fileInfo2 in files)
+			{
+				if (fileInfo == null)
+				{
+					fileInfo = fileInfo2;
+				}
+				else if (fileInfo2.LastWriteTime > fileInfo.LastWriteTime)
+				{
+					fileInfo = fileInfo2;
+				}
+			}
+			if (fileInfo != null)
+			{
+				return File.ReadAllText(fileInfo.FullName);
+			}
+			return null;
+		}
+	}
+}
