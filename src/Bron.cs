@@ -8,7 +8,8 @@ public class Bron
         sztucer,
         bron_krotka,
         shotgun,
-        luk
+        luk,
+        Auto
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using Wspomagacze;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -158,8 +159,7 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Pausing disables only camera and movement; shooting is re-enabled on resume but never
-    /// disabled here.
+    /// Pausing disables camera, movement and shooting; resuming enables them again.
     /// </summary>
     public void Pauza(bool pauzowanie)
     {
@@ -178,6 +178,7 @@ public class GameManager : MonoBehaviour
         {
             kontrolerKamery.enabled = false;
 
+            mojGraczGO.strzelanie.enabled = false;
             mojGraczGO.kontrolerRuchu.enabled = false;
             Cursor.lockState = CursorLockMode.Confined;
             Cursor.visible = true;
@@ -241,9 +242,26 @@ public class GameManager : MonoBehaviour
 
     public void BtnZapisz()
     {
+        ZapiszObj obj = new ZapiszObj()
+        {
+            nazwaGracza = mojGracz.nazwaGracza
+        };
+        ZapiszWczytaj.NadpiszDane("DaneGracza.txt", JsonUtility.ToJson(obj));
+        zapisText.text = "Zapisano grę!";
     }
     public void BtnWczytaj()
     {
+        string json = ZapiszWczytaj.WczytajDane("DaneGracza.txt");
+        if (json != null)
+        {
+            mojGracz.nazwaGracza = JsonUtility.FromJson<ZapiszObj>(json).nazwaGracza;
+            nazwaGraczaTxt.text = "Gracz: " + mojGracz.nazwaGracza;
+            zapisText.text = "Wczytano grę!";
+        }
+        else
+        {
+            zapisText.text = "Brak zapisu!";
+        }
     }
     public void BtnDoMenu()
     {
@@ -293,7 +311,7 @@ public class GameManager : MonoBehaviour
                         if (!aktywacjaStrzalu)
                         {
                             kontrolerGUI.ikonkaInterakcji.gameObject.SetActive(true);
-                            kontrolerGUI.PokazIkonkeInterakcji();
+                            StartCoroutine(kontrolerGUI.PokazIkonkeInterakcji());
                             if (Input.GetKeyDown(KeyCode.E))    //INTERAKCJA
                             {
                                 kontrolerGUI.RozpoznajZwierze(hit.transform.root.gameObject.GetComponent<MenadzerZwierzecia>());
@@ -369,11 +387,11 @@ public class GameManager : MonoBehaviour
     }
     void SpawnZwierzat()
     {
-        // Five draws of a random species; each draws index 0 to Count-1, the upper bound of Range
-        // being exclusive for ints.
+        // Five draws of a random species with a prefab, Lis_Rudy to Jelen; the upper bound of Range
+        // is exclusive for ints.
         for (int i = 0; i < 5; i++)
         {
-            int zwierze = Random.Range(0, Zwierzeta.listaGatunkow.Count);
+            int zwierze = Random.Range(0, (int)Zwierzeta.Gatunek.Jelen + 1);
             Zwierzeta spawnZwierze = new Zwierzeta((Zwierzeta.Gatunek)zwierze);
             if (zwierze == (int)Zwierzeta.Gatunek.Won)
             {

@@ -122,9 +122,9 @@ public class KontrolerRuchu : MonoBehaviour
             stadium = StadiumRuchu.kucanie;
             szybkoscRuchu = szybkoscKucanie;
         }
-        // Shift on the ground overrides crouch speed; on the ground without shift walk speed
-        // replaces crouch speed as well, so crouch speed only holds in the air.
-        if (Input.GetKey(KeyCode.LeftShift) && uziemiony)
+        // Crouching takes precedence; otherwise shift on the ground sprints and the ground alone
+        // walks.
+        else if (Input.GetKey(KeyCode.LeftShift) && uziemiony)
         {
             stadium = StadiumRuchu.sprint;
             szybkoscRuchu = szybkoscBiegu;

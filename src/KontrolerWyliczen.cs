@@ -14,7 +14,7 @@ public static class KontrolerWyliczen
 		// overwrites it.
 		if (ocena == 0f)
 		{
-			if (zwierze.zwierze.gatunek == Zwierzeta.Gatunek.Dzik)
+			if (zwierze.zwierze.gatunek == Zwierzeta.Gatunek.Lis_Rudy)
 			{
 				result = UnityEngine.Random.Range(100, 150);
 			}
@@ -23,7 +23,7 @@ public static class KontrolerWyliczen
 				result = UnityEngine.Random.Range(70, 125);
 			}
 		}
-		if (zwierze.zwierze.gatunek == Zwierzeta.Gatunek.Dzik)
+		if (zwierze.zwierze.gatunek == Zwierzeta.Gatunek.Lis_Rudy)
 		{
 			// The score bands are half-open on the left. For example, 8 prices at 150 to 209,
 			// while 8.5 prices at 210 to 309.
@@ -74,7 +74,7 @@ public static class KontrolerWyliczen
 	}
 
 	/// <summary>
-	/// Returns an empty string when the score reaches the top cap, for example 18 or more for Dzik.
+	/// Returns an empty string when the score reaches the top cap, for example 18 or more for Lis_Rudy.
 	/// NadajOdznake then maps that to the brak badge.
 	/// </summary>
 	public static string WyliczRzadkoscTrofeum(float trofeum, Zwierzeta.Gatunek gatunek, MenadzerZwierzecia zwierze)
@@ -82,12 +82,12 @@ public static class KontrolerWyliczen
 		string text = "";
 		// This check reads the species from zwierze, not from gatunek. Only the bands below use
 		// the gatunek parameter.
-		if (zwierze.zwierze.gatunek != Zwierzeta.Gatunek.Dzik && trofeum == 0f && zwierze.zwierze.plec == "Samica")
+		if (zwierze.zwierze.gatunek != Zwierzeta.Gatunek.Lis_Rudy && trofeum == 0f && zwierze.zwierze.plec == "Samica")
 		{
 			text = "Pospolity Trywialny";
 			return text;
 		}
-		if (gatunek == Zwierzeta.Gatunek.Dzik)
+		if (gatunek == Zwierzeta.Gatunek.Lis_Rudy)
 		{
 			if (trofeum < 9f)
 			{

@@ -31,28 +31,20 @@ public class MenadzerDzwiekowGracza : MonoBehaviour
             dzwiekiReloadBroni.Add(b.Enum, Resources.Load<AudioClip>("Bronie/Reload/" + b.Enum.ToString()));
         }
 
-        // Counter turns the loop position back into an enum value, which assumes the dictionary
-        // order matches enum values 0, 1, 2 upward.
-        int i = 0;
         foreach (KeyValuePair<DostepnaBron, AudioClip> kvp in dzwiekiBroni)
         {
             if (kvp.Value == null)
             {
-                Debug.LogWarning("Dzwięk broni " + Bron.dostepneBronie[(DostepnaBron)i].Enum.ToString() + " nie został znaleziony!");
+                Debug.LogWarning("Dzwięk broni " + kvp.Key.ToString() + " nie został znaleziony!");
             }
-
-            i++;
         }
 
-        i = 0;
         foreach (KeyValuePair<DostepnaBron, AudioClip> kvp in dzwiekiReloadBroni)
         {
             if (kvp.Value == null)
             {
-                Debug.LogWarning("Dzwięk broni reload " + Bron.dostepneBronie[(DostepnaBron)i].Enum.ToString() + " nie został znaleziony!");
+                Debug.LogWarning("Dzwięk broni reload " + kvp.Key.ToString() + " nie został znaleziony!");
             }
-
-            i++;
         }
     }
 
@@ -74,7 +66,7 @@ public class MenadzerDzwiekowGracza : MonoBehaviour
     public void DzwiekStrzalu()
     {
         // Automatic guns cut the previous shot sound so rapid shots do not pile up.
-        if(graczGO.menadzerEkwipunku.aktywnaBron.typBroni == BronType.Auto)
+        if(graczGO.menadzerEkwipunku.aktywnaBron.typBroni == Bron.TypBroni.Auto)
         {
             graczGO.zrodloDzwiekuAS.Stop();
         }

@@ -95,6 +95,7 @@ public class MenuGlowne : MonoBehaviour
 
     public void BtnRezerwaty()
     {
+        panelRezerwat.SetActive(true);
     }
 
     public void BtnWyjdz()

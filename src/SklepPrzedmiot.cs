@@ -37,7 +37,9 @@ public class SklepPrzedmiot : MonoBehaviour
 
     void UzupelnijDane()
     {
+        ikonka.sprite = ikonkaPrzedmiotu;
         nazwaTxt.text = przedmiot.przyjaznaNazwa;
+        klasaTxt.text = przedmiot.typBroni.ToString();
         cenaTxt.text = przedmiot.cena.ToString();
     }
 
@@ -64,9 +66,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 zwierzetaTxt.text = "Lis, Sarna, Jeleń, Dzik";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
                 czasPrzTxt.text = "Czas przeładowania: " + przedmiot.czasPrzeladowania.ToString() + "s";
-                // Capacity shown is the current magazine count, which for the player's guns drops
-                // as they shoot.
-                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.magazynek.ToString() + " szt. amunicji";
+                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.fullMagazynek.ToString() + " szt. amunicji";
 
                 opisTxt.text = "CZ 600, jest to podstawowe wyposażenie, bez ktorego żadn myśliwy nie powinien wychozić z domu.";
                 break;
@@ -76,7 +76,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 zwierzetaTxt.text = "Lis, Sarna, Jeleń, Dzik";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
                 czasPrzTxt.text = "Czas przeładowania: " + przedmiot.czasPrzeladowania.ToString() + "s";
-                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.magazynek.ToString() + " szt. amunicji";
+                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.fullMagazynek.ToString() + " szt. amunicji";
 
                 opisTxt.text = "Sztucer CZ 600 to podstawowy w wersji Lux, jego budowa oraz styl zachwycają a jego parametry pozwalają na swobodne polowani na mniejsze zwierzęta. IDealny dla początkującgo myśliwego!";
                 break;
@@ -86,7 +86,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 zwierzetaTxt.text = "Lis, Sarna, Jeleń, Dzik";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
                 czasPrzTxt.text = "Czas przeładowania: " + przedmiot.czasPrzeladowania.ToString() + "s";
-                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.magazynek.ToString() + " szt. amunicji";
+                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.fullMagazynek.ToString() + " szt. amunicji";
 
                 opisTxt.text = "M300 jest to sztucer, przystosowany do polowań na średnie jak i wieksze gatunki zwirząt. Idalnie sprawdzi si w każdych warunkach.";
                 break;
@@ -96,7 +96,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 zwierzetaTxt.text = "Lis, Sarna, Jeleń";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
                 czasPrzTxt.text = "Czas przeładowania: " + przedmiot.czasPrzeladowania.ToString() + "s";
-                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.magazynek.ToString() + " szt. amunicji";
+                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.fullMagazynek.ToString() + " szt. amunicji";
 
                 opisTxt.text = "Pistolet średniego kalibru. Doskonale nadaje się do polowań na małą i średnią zwierzynę.";
                 break;
@@ -106,7 +106,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 zwierzetaTxt.text = "Jeleń, Dzik, Niedźwiedź";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
                 czasPrzTxt.text = "Czas przeładowania: " + przedmiot.czasPrzeladowania.ToString() + "s";
-                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.magazynek.ToString() + " szt. amunicji";
+                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.fullMagazynek.ToString() + " szt. amunicji";
 
                 opisTxt.text = "Rewolwer dużgo kalibru. Dobrze spełnia się w roli pogromcy średnich oraz większych zwierząt.";
                 break;
@@ -116,7 +116,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 zwierzetaTxt.text = "Kaczki Krzyżówki, Bażanty, Kuropatwy, Głuszce, Zające";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
                 czasPrzTxt.text = "Czas przeładowania: " + przedmiot.czasPrzeladowania.ToString() + "s";
-                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.magazynek.ToString() + " szt. amunicji";
+                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.fullMagazynek.ToString() + " szt. amunicji";
 
                 opisTxt.text = "Shotgun Double Barrel. Broń idalna na polowania na ptactwo jak i również poradzi sobie znakomicie ze zwierzętami lądowymi.";
                 break;
@@ -126,7 +126,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 zwierzetaTxt.text = "Kaczki Krzyżówki, Bażanty, Kuropatwy, Głuszce, Zające, Lisy, Sarny";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
                 czasPrzTxt.text = "Czas przeładowania: " + przedmiot.czasPrzeladowania.ToString() + "s";
-                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.magazynek.ToString() + " szt. amunicji";
+                pojemnoscMagTxt.text = "Pojemność magazynka: " + przedmiot.fullMagazynek.ToString() + " szt. amunicji";
 
                 // Text states 8 rounds by hand; it is not read from the weapon data, so keep it in
                 // step with it.
@@ -137,7 +137,7 @@ public class SklepPrzedmiot : MonoBehaviour
 
     public void KupPrzedmiot()
     {
-
+        Kupno();
     }
     private void Kupno()
     {

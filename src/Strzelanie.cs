@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.AI;
 
 /// <summary>
 /// Handles firing, scoping and reloading of the active gun, and using the call when no gun is out.
@@ -61,6 +62,10 @@ public class Strzelanie : MonoBehaviour
                 cooldown -= Time.deltaTime;
             }
 
+            Rozdzielnia();
+        }
+        else if (me.aktywnyWabik != null)
+        {
             Rozdzielnia();
         }
     }
@@ -191,5 +196,12 @@ public class Strzelanie : MonoBehaviour
 
     void Przywab()
     {
+        foreach (MenadzerZwierzecia zwierze in FindObjectsOfType<MenadzerZwierzecia>())
+        {
+            if (zwierze.domyslneZycie > 0 && Vector3.Distance(zwierze.transform.position, transform.position) <= me.aktywnyWabik.zasieg)
+            {
+                zwierze.GetComponent<NavMeshAgent>().SetDestination(transform.position);
+            }
+        }
     }
 }

@@ -9,7 +9,7 @@ public class Zwierzeta
 
     public enum Gatunek
     {
-        Lis_Rudy, Sarna, Jelen
+        Lis_Rudy, Sarna, Jelen, Won
     }
 
     public enum Klasa
@@ -258,9 +258,7 @@ public class Zwierzeta
             case Gatunek.Jelen:
                 if (waga >= 83 && waga < 117)
                 {
-                    // Deer of 83–116 kg draw from 97–115, so the score does not track the weight
-                    // as it does in the other bands.
-                    ocena = Random.Range(97, 116);
+                    ocena = Random.Range(83, 116);
                 }
                 else if (waga >= 117 && waga < 145)
                 {

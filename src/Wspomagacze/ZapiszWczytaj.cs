@@ -5,7 +5,7 @@ namespace Wspomagacze
 {
 	public static class ZapiszWczytaj
 	{
-		private static readonly string FOLDER_ZAPISU = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "\\Hunters\\";
+		private static readonly string FOLDER_ZAPISU = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Hunters") + Path.DirectorySeparatorChar;
 
 		public static void UzupelnienieBrakow()
 		{
