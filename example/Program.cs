@@ -25,6 +25,7 @@ public static class Program
     /// <summary>Registers the assets and scenes and loads scene 0, the menu.</summary>
     public static void Uruchom()
     {
+        Host.QuitRequested = false;
         Sceny.Zarejestruj();
         SceneManager.LoadScene(0);
         Host.Frame();
@@ -34,7 +35,7 @@ public static class Program
 
     static void Klatki(float sekundy)
     {
-        for (int i = Math.Max(1, (int)Math.Round(sekundy / Time.deltaTime)); i > 0 && !Host.QuitRequested; i--) Host.Frame();
+        for (int i = Math.Max(1, (int)Math.Round(sekundy / Time.deltaTime)); i > 0; i--) Host.Frame();
     }
 
     /// <summary>Keys joined by "+", held for the given time (at least a frame), then a frame with them released.</summary>
@@ -61,6 +62,7 @@ public static class Program
                 case "hold": Trzymaj(s[1], Liczba(s[2])); break;
                 case "mouse":
                     Host.SetMouse(Liczba(s[1]), Liczba(s[2]));
+                    Host.Frame();
                     Host.Frame();
                     break;
                 case "wait": Klatki(Liczba(s[1])); break;

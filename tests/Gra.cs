@@ -25,17 +25,22 @@ static class Gra
         Environment.SetEnvironmentVariable("HOME", dom);
         FolderZapisu = Path.Combine(dom, "Documents", "Hunters");
         Console.SetOut(konsola);
+        amunicja = Bron.dostepneBronie.ToDictionary(p => p.Key, p => (p.Value.magazynek, p.Value.nabojeZapasowe));
     }
+
+    static System.Collections.Generic.Dictionary<DostepnaBron, (int, int)> amunicja;
 
     public static string Zapis => Path.Combine(FolderZapisu, "DaneGracza.txt");
 
     /// <summary>Starts the game in the menu; scene 1 then loads the reserve.</summary>
     public static void Start(int scena = 1, int ziarno = 1)
     {
+        // A fresh game: the gun catalogue is static and would keep the last test's ammunition.
+        foreach (Bron b in Bron.dostepneBronie.Values) (b.magazynek, b.nabojeZapasowe) = amunicja[b.Enum];
         UnityEngine.Random.InitState(ziarno);
         Program.Uruchom();
-        if (scena == 1) { SceneManager.LoadScene(1); Host.Frame(); Host.Frame(); }
         konsola.GetStringBuilder().Clear();
+        if (scena == 1) { SceneManager.LoadScene(1); Host.Frame(); Host.Frame(); }
     }
 
     public static void W(params string[] komendy)
@@ -55,16 +60,16 @@ static class Gra
     public static string Tekst(string sciezka) => O(sciezka).GetComponent<Text>().text;
     public static bool Widac(string sciezka) => O(sciezka) != null;
     public static int Pieniadze => GameManager.instance.mojGracz.domysknyStanKonta;
-    public static GameObject Gracz => O("Gracz");
-    public static Bron Bron => GameManager.instance.mojGraczGO.menadzerEkwipunku.aktywnaBron;
+    public static GameObject Mysliwy => O("Gracz");
+    public static Bron AktywnaBron => GameManager.instance.mojGraczGO.menadzerEkwipunku.aktywnaBron;
 
     public static MenadzerZwierzecia[] Zwierzeta() => UnityEngine.Object.FindObjectsOfType<MenadzerZwierzecia>();
 
-    /// <summary>Puts the first animal this far in front of the hunter (+z), facing +z, and lets it stand.</summary>
-    public static MenadzerZwierzecia PostawZwierze(float odleglosc)
+    /// <summary>Puts the first animal (facing +z) this far in front of the hunter, or to his right, and lets it stand.</summary>
+    public static MenadzerZwierzecia PostawZwierze(float odleglosc, bool zBoku = false)
     {
         MenadzerZwierzecia z = Zwierzeta().First();
-        z.transform.position = Gracz.transform.position + new Vector3(0, 0, odleglosc);
+        z.transform.position = Mysliwy.transform.position + (zBoku ? Vector3.right : Vector3.forward) * odleglosc;
         Host.Frame();
         return z;
     }

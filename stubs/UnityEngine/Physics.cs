@@ -181,14 +181,15 @@ namespace UnityEngine
                 rb.velocity *= Math.Max(0, 1 - rb.drag * dt);
                 Vector3 move = rb.velocity * dt;
                 Collider own = go.GetComponent<Collider>();
-                if (own != null && own.Live && move.y < 0)
+                if (own != null && own.Live)
                 {
+                    // A box whose top is below the body's middle holds it up, and lifts it out when it has sunk in.
                     own.Bounds(out Vector3 min, out Vector3 max);
                     foreach (Box b in boxes)
                     {
                         if (b.collider.isTrigger || b.root == go.transform.root) continue;
                         if (max.x + move.x <= b.min.x || min.x + move.x >= b.max.x || max.z + move.z <= b.min.z || min.z + move.z >= b.max.z) continue;
-                        if (b.max.y <= min.y + Eps && b.max.y > min.y + move.y)
+                        if (b.max.y <= (min.y + max.y) / 2 && b.max.y > min.y + move.y)
                         {
                             move.y = b.max.y - min.y;
                             rb.velocity.y = 0;
