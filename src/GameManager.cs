@@ -55,6 +55,7 @@ public class GameManager : MonoBehaviour
     Text pBroniTxt;
     Image trafienieImg;
     Image odznakaImg;
+    int wynagrodzenie;
 
     public MenadzerZwierzecia ofiara;
 
@@ -274,8 +275,8 @@ public class GameManager : MonoBehaviour
 
     void DodajPieniadzeDoPortfela(GameObject zwierzeGO)
     {
-        MenadzerZwierzecia zwierze = zwierzeGO.GetComponent<MenadzerZwierzecia>();
-        mojGracz.domysknyStanKonta += KontrolerWyliczen.WycenZwierze(zwierze, zwierze.zwierze.ocenaTrofeum);
+        // The reward priced and shown by Odbieranie.
+        mojGracz.domysknyStanKonta += wynagrodzenie;
     }
     #endregion
 
@@ -461,7 +462,8 @@ public class GameManager : MonoBehaviour
         regmapTxt.text = "Rezerwat: " + regMap;
 
         trafienieTxt.text = "Trafienie w: " + trafienieZwierza;
-        wynagrodzenieTxt.text = string.Format("Wynagrodzenie: {0}$", KontrolerWyliczen.WycenZwierze(zwierze, zwierze.zwierze.ocenaTrofeum));
+        wynagrodzenie = KontrolerWyliczen.WycenZwierze(zwierze, zwierze.zwierze.ocenaTrofeum);
+        wynagrodzenieTxt.text = string.Format("Wynagrodzenie: {0}$", wynagrodzenie);
     }
     public void BtnZatwierdzOdbior()
     {
@@ -469,7 +471,6 @@ public class GameManager : MonoBehaviour
         // instead.
         GameObject padlouna = GameObject.Find(ofiara.name);
         padlouna.GetComponent<MenadzerZwierzecia>().trafienia = null;
-        // Money is added before Destroy because the reward reads the animal's component.
         DodajPieniadzeDoPortfela(padlouna); //zwiekszanie stanu konta gracza
         Destroy(padlouna); //usuwanie zwierza
         ofiara = null;

@@ -67,13 +67,14 @@ public class PolowanieTesty
         Assert.Equal("Waga: " + z.zwierze.masa, Tekst("CanvasOdbiory/Waga"));
         Assert.Equal("Rezerwat: Central_Europe", Tekst("CanvasOdbiory/Rezerwat"));
         Assert.Equal("Trafienie w: Płuca", Tekst("CanvasOdbiory/Trafienie"));
-        Assert.Matches("^Wynagrodzenie: [1-9][0-9]*\\$$", Tekst("CanvasOdbiory/Wynagrodzenie"));
+        string nagroda = Tekst("CanvasOdbiory/Wynagrodzenie");
+        Assert.Matches("^Wynagrodzenie: [1-9][0-9]*\\$$", nagroda);
         Assert.False(Mysliwy.GetComponent<KontrolerRuchu>().enabled);
         // Escape is ignored while collecting.
         W("press Escape");
         Assert.False(Widac("CanvasPauza"));
         W("click _Skrypty BtnZatwierdzOdbior");
-        Assert.True(Pieniadze > 250);
+        Assert.Equal($"Wynagrodzenie: {Pieniadze - 250}$", nagroda);
         Assert.Equal($"Stan konta: {Pieniadze} $", Tekst("CanvasHUD/StatyGracza/Pieniadze"));
         Assert.False(Widac("CanvasOdbiory"));
         Assert.False(Widac(z.name));
