@@ -174,7 +174,7 @@ namespace UnityEngine
             foreach (GameObject go in Host.LiveObjects())
             {
                 Rigidbody rb = go.GetComponent<Rigidbody>();
-                if (rb == null || rb.isKinematic) continue;
+                if (rb == null || rb.isKinematic || !go.activeInHierarchy) continue;
                 if (rb.useGravity) rb.velocity += gravity * dt;
                 rb.velocity += rb.force / rb.mass * dt;
                 rb.force = Vector3.zero;
