@@ -49,7 +49,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
+        internal float mass = 1;
         public float drag;
         public bool useGravity = true;
         public bool isKinematic;
@@ -66,14 +66,12 @@ namespace UnityEngine
 
     public class Collision
     {
-        public Collider collider;
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
+        internal Collider collider;
     }
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         const float Eps = 1e-3f;
 
