@@ -75,7 +75,7 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         const float Eps = 1e-3f;
 
-        struct Box
+        internal struct Box
         {
             public Collider collider;
             public Vector3 min, max;
@@ -150,10 +150,10 @@ namespace UnityEngine
             && a.min.z <= b.max.z + Eps && b.min.z <= a.max.z + Eps;
 
         /// <summary>The top of the highest solid box of another object under a point, up to a height.</summary>
-        internal static float? Ground(Transform self, Vector3 point, float upTo)
+        internal static float? Ground(Transform self, Vector3 point, float upTo, List<Box> boxes)
         {
             float? top = null;
-            foreach (Box b in Boxes())
+            foreach (Box b in boxes)
                 if (!b.collider.isTrigger && b.root != self.root && point.x >= b.min.x && point.x <= b.max.x
                     && point.z >= b.min.z && point.z <= b.max.z && b.max.y <= upTo && (top == null || b.max.y > top))
                     top = b.max.y;
@@ -196,8 +196,9 @@ namespace UnityEngine
                 }
                 go.transform.position += move;
             }
+            boxes = Boxes();
             foreach (AI.NavMeshAgent agent in Object.FindObjectsOfType<AI.NavMeshAgent>())
-                if (agent.enabled) agent.Step(dt);
+                if (agent.enabled) agent.Step(dt, boxes);
 
             boxes = Boxes();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
@@ -244,7 +245,7 @@ namespace UnityEngine.AI
         }
 
         /// <summary>Walks toward the destination at its speed, standing on the top of the box under it (the ground stands in for the navmesh).</summary>
-        internal void Step(float dt)
+        internal void Step(float dt, List<Physics.Box> boxes)
         {
             Vector3 p = transform.position;
             if (destination is Vector3 target)
@@ -254,7 +255,7 @@ namespace UnityEngine.AI
                 if (way.magnitude <= step) { p.x = target.x; p.z = target.z; destination = null; }
                 else p += way.normalized * step;
             }
-            float? ground = Physics.Ground(transform, p, p.y + 0.5f);
+            float? ground = Physics.Ground(transform, p, p.y + 0.5f, boxes);
             if (ground != null) p.y = ground.Value;
             transform.position = p;
         }
