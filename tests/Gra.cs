@@ -21,9 +21,10 @@ static class Gra
     {
         // The save goes to a documents folder of the tests' own.
         string dom = Path.Combine(Path.GetTempPath(), "hunters-testy-" + Environment.ProcessId);
-        Directory.CreateDirectory(Path.Combine(dom, "Documents"));
-        Environment.SetEnvironmentVariable("HOME", dom);
+        // The save folder is there from the start, as it is after the game's first start (job 1).
         FolderZapisu = Path.Combine(dom, "Documents", "Hunters");
+        Directory.CreateDirectory(FolderZapisu);
+        Environment.SetEnvironmentVariable("HOME", dom);
         Console.SetOut(konsola);
         amunicja = Bron.dostepneBronie.ToDictionary(p => p.Key, p => (p.Value.magazynek, p.Value.nabojeZapasowe));
     }

@@ -146,6 +146,7 @@ public class ZasadyTesty
     [Fact]
     public void OstrzezenieOBrakujacymDzwiekuNazywaSwojaBron()
     {
+        Sceny.Zarejestruj();
         AudioClip dzwiek = Resources.Load<AudioClip>("Bronie/Colt_SAA_HP");
         Host.RegisterAsset("Bronie/Colt_SAA_HP", null);
         try
