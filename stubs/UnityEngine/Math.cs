@@ -122,16 +122,16 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random los = new System.Random();
+        static System.Random generator = new System.Random();
 
-        public static void InitState(int seed) { los = new System.Random(seed); }
+        public static void InitState(int seed) { generator = new System.Random(seed); }
 
         /// <summary>The upper bound is excluded; min comes back when max is not above it.</summary>
         public static int Range(int minInclusive, int maxExclusive) =>
-            maxExclusive <= minInclusive ? minInclusive : los.Next(minInclusive, maxExclusive);
+            maxExclusive <= minInclusive ? minInclusive : generator.Next(minInclusive, maxExclusive);
 
         public static float Range(float minInclusive, float maxInclusive) =>
-            minInclusive + (float)los.NextDouble() * (maxInclusive - minInclusive);
+            minInclusive + (float)generator.NextDouble() * (maxInclusive - minInclusive);
     }
 
     public struct Ray
