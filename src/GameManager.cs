@@ -294,7 +294,7 @@ public class GameManager : MonoBehaviour
         {
 
             #region wykrywanieZwierza
-            foreach (Zwierzeta.Gatunek gatunek in Zwierzeta.listaGatunkow)
+            foreach (Zwierzeta.Gatunek gatunek in Zwierzeta.listaGatunkow.Distinct())
             {
                 // Hits on the player's own colliders are skipped so the ray can start inside the
                 // player body.

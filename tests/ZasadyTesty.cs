@@ -103,7 +103,6 @@ public class ZasadyTesty
         Start();
         MenadzerZwierzecia z = PostawZwierze(10, true);
         z.domyslneZycie = 1e6f;
-        int trafienia = Zwierzeta.listaGatunkow.Count(g => g == z.zwierze.gatunek);
         Celownik();
         var mnozniki = new (string czesc, float od, float doo)[]
         {
@@ -114,7 +113,7 @@ public class ZasadyTesty
             float zycie = z.domyslneZycie;
             Celuj(z.transform.Find(m.czesc).position);
             W("press Mouse0", "wait 0.6");
-            Assert.InRange((zycie - z.domyslneZycie) / trafienia, 113 * m.od, 117 * m.doo);
+            Assert.InRange(zycie - z.domyslneZycie, 113 * m.od, 117 * m.doo);
         }
     }
 
