@@ -161,6 +161,7 @@ public static class Sceny
         Assety assety = skrypty.AddComponent<Assety>();
         assety.lisSprite = Grafika("lis");
         assety.sarnaSprite = Grafika("sarna");
+        assety.jelenSprite = Grafika("jelen");
         assety.brakOcena = Grafika("odznaka_brak");
         assety.brazOcena = Grafika("odznaka_braz");
         assety.srebroOcena = Grafika("odznaka_srebro");

@@ -9,6 +9,7 @@ public class Assety : MonoBehaviour
 
     public Sprite lisSprite;
     public Sprite sarnaSprite;
+    public Sprite jelenSprite;
 
     public Sprite brakOcena;
     public Sprite brazOcena;

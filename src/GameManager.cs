@@ -302,8 +302,7 @@ public class GameManager : MonoBehaviour
                 {
                     if(hit.transform.root.name != gatunek.ToString())
                     {
-                        // Every non-animal hit overwrites the hole position, so the hole ends on
-                        // the farthest non-animal surface, not the first one.
+                        // The hole goes where the ray meets its first surface.
                         pozycja = hit.point + new Vector3(0, 0, -0.01f);
                         rotacja = Quaternion.LookRotation(-hit.normal); //dziurka zgodna z normalna otoczenia
                     }
@@ -366,6 +365,10 @@ public class GameManager : MonoBehaviour
                 }
                 #endregion
             }
+            // The first surface met, other than the player, stops the shot: nothing behind it is
+            // hit, and one animal takes one hit.
+            if (hit.transform.root != mojGraczGO.transform)
+                break;
         }
 
         GameObject dziura = null;
@@ -427,7 +430,6 @@ public class GameManager : MonoBehaviour
         string klasaZwierza = "";
         string trafienieZwierza = "";
         string regMap = "";
-        // A tag with no entry, such as "Ogon", leaves the hit text empty.
         if (trafienie == "Glowa")    //pozycje trafienia
             trafienieZwierza = "Głowa";
         if (trafienie == "Pluca")
@@ -440,6 +442,8 @@ public class GameManager : MonoBehaviour
             trafienieZwierza = "Tylnia Kończyna";
         if (trafienie == "PNogi")
             trafienieZwierza = "Przednia Kończyna";
+        if (trafienie == "Ogon")
+            trafienieZwierza = "Ogon";
         switch (zwierze.zwierze.klasa)  //klasa zwierza
         {
             case Zwierzeta.Klasa.zwierzyna_gruba:
@@ -467,8 +471,7 @@ public class GameManager : MonoBehaviour
     }
     public void BtnZatwierdzOdbior()
     {
-        // Looks the animal up again by name, so another object with the same name would be picked
-        // instead.
+        // Looks the animal up again by its name, Ofiara_<id>, which no other object shares.
         GameObject padlouna = GameObject.Find(ofiara.name);
         padlouna.GetComponent<MenadzerZwierzecia>().trafienia = null;
         DodajPieniadzeDoPortfela(padlouna); //zwiekszanie stanu konta gracza

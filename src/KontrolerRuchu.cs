@@ -35,7 +35,7 @@ public class KontrolerRuchu : MonoBehaviour
 
     float horizontalInp, verticalInp;
 
-    float maxKatNachylenie;
+    float maxKatNachylenie = 45;
     RaycastHit nachylenieHit;
     bool wychodzenieNachylenie;
     #endregion
@@ -208,8 +208,8 @@ public class KontrolerRuchu : MonoBehaviour
         if (Physics.Raycast(transform.position, Vector3.down, out nachylenieHit, wysokoscGracza * 0.5f + 0.3f))
         {
             float f = Vector3.Angle(Vector3.up, nachylenieHit.normal);
-            // Flat ground (angle 0) is not a slope; maxKatNachylenie is never set here and stays
-            // 0, so this returns false unless set elsewhere.
+            // Flat ground (angle 0) is not a slope, nor is anything steeper than maxKatNachylenie,
+            // 45 degrees like Unity's own default slope limit.
             return f < maxKatNachylenie && f != 0;
         }
         return false;

@@ -46,6 +46,8 @@ public class MenadzerZwierzecia : MonoBehaviour
         if (zabite && moznaOdebrac && Input.GetKeyDown(KeyCode.E))
         {
             moznaOdebrac = false;
+            // The animal collected here is the one that Zatwierdź rewards and removes.
+            GameManager.instance.ofiara = this;
             GameManager.instance.kontrolerGUI.ikonkaInterakcji.gameObject.SetActive(false);
             GameManager.instance.Odbieranie(this, trafienia);
             GameManager.instance.CanvasOdbiory.SetActive(true);
@@ -68,6 +70,17 @@ public class MenadzerZwierzecia : MonoBehaviour
             moznaOdebrac = true;
             GameManager.instance.kontrolerGUI.ikonkaInterakcji.gameObject.SetActive(true);
             GameManager.instance.ofiara = this;
+        }
+    }
+
+    private void OnTriggerExit(Collider other)
+    {
+        // Walking off the kill ends the chance to collect it until the player walks in again.
+        if (other.transform.tag == "Player")
+        {
+            odbieranie = false;
+            moznaOdebrac = false;
+            GameManager.instance.kontrolerGUI.ikonkaInterakcji.gameObject.SetActive(false);
         }
     }
 }

@@ -30,6 +30,7 @@ public class Strzelanie : MonoBehaviour
     public bool isScoped;
 
     public bool gotowyDoStrzalu;
+    Coroutine celowanie;
 
     void Awake()
     {
@@ -91,13 +92,15 @@ public class Strzelanie : MonoBehaviour
 
                 if (isScoped)
                 {
-                    StartCoroutine(OnScoped());
+                    celowanie = StartCoroutine(OnScoped());
                 } else 
                 {
                     //Powrócenie do normalnego FOV
                     kamera.fieldOfView = normalneFOV;
 
-                    // Unscoping blocks firing again; shooting is only possible after scoping in.
+                    // Unscoping blocks firing again and drops a zoom still pending; shooting is only
+                    // possible after scoping in.
+                    StopCoroutine(celowanie);
                     gotowyDoStrzalu = false;
                 }
             }

@@ -71,15 +71,9 @@ public class Zwierzeta
         }
         else
         {
-            Zwierze zwierzeSpawnowane = new Zwierze();
-            // The other path builds a new Zwierzeta, whose constructor already adds its own
-            // record, so this branch adds two records and uses two ids.
+            // The new Zwierzeta's constructor adds the animal's one record, with its id, mass, sex
+            // and score.
             Zwierzeta z = new Zwierzeta(gatunek);
-            zwierzeSpawnowane.zwierze = z;
-            zwierzeSpawnowane.id = Zwierze.ostatnieID++;
-            zwierzeSpawnowane.nazwa = z.nazwa;
-            zwierzeSpawnowane.przyjaznaNazwa = z.przyjaznaNazwa;
-            listaZwierzatWgrze.Add(zwierzeSpawnowane);
         }
     }
 
@@ -200,7 +194,7 @@ public class Zwierzeta
             case Zwierzeta.Gatunek.Sarna:
                 return Assety.instancja.sarnaSprite;
             case Zwierzeta.Gatunek.Jelen:
-                return Assety.instancja.sarnaSprite;
+                return Assety.instancja.jelenSprite;
         }
         return Assety.instancja.lisSprite;
     }

@@ -12,6 +12,19 @@ public class PolowanieTesty
         Start();
         MenadzerZwierzecia z = PostawZwierze(12);
         Celownik();
+        // A wall in the way takes the shot and its hole; the animal behind it is unhurt.
+        GameObject sciana = new GameObject("Sciana");
+        sciana.AddComponent<BoxCollider>().size = new Vector3(3, 3, 0.2f);
+        sciana.transform.position = Mysliwy.transform.position + Vector3.forward * 6;
+        Celuj(z.transform.Find("Glowa").position);
+        W("press Mouse0", "wait 0.6");
+        Assert.Equal(100, z.domyslneZycie);
+        Assert.Equal(sciana.transform.position.z - 0.11f, O("Dziura(Clone)").transform.position.z, 3);
+        Object.Destroy(sciana);
+        // Along the body from behind, one shot hurts once, by the tail that it meets first.
+        Celuj(z.transform.Find("Ogon").position);
+        W("press Mouse0", "wait 0.6");
+        Assert.InRange(z.domyslneZycie, 100 - 117 * 0.19f, 100 - 113 * 0.09f);
         Celuj(z.transform.Find("Glowa").position);
         W("press Mouse0");
         Assert.Equal("Ofiara_" + z.zwierze.id, z.name);
@@ -56,6 +69,11 @@ public class PolowanieTesty
         Celuj(z.transform.Find("Pluca").position);
         W("hold Mouse0 1.5", "hold W 3.4");
         Assert.True(Widac("CanvasHUD/IkonkaInterakcji"));
+        // Walked off the kill, E collects nothing until the hunter is back at it.
+        W("hold S 1", "press E");
+        Assert.False(Widac("CanvasOdbiory") || Widac("CanvasHUD/IkonkaInterakcji"));
+        W("hold W 1");
+        Assert.True(Widac("CanvasHUD/IkonkaInterakcji"));
         W("press E");
         Assert.Equal("Nazwa: " + z.zwierze.przyjaznaNazwa, Tekst("CanvasOdbiory/Nazwa"));
         Assert.Equal("Płeć: " + z.zwierze.plec, Tekst("CanvasOdbiory/Plec"));
@@ -79,6 +97,21 @@ public class PolowanieTesty
         Assert.False(Widac("CanvasOdbiory"));
         Assert.False(Widac(z.name));
         Assert.True(Mysliwy.GetComponent<KontrolerRuchu>().enabled);
+        // Two kills end to end: the hunter stands in both, steps back off the far one, and E
+        // collects and removes the near one.
+        MenadzerZwierzecia[] para = Zwierzeta().Take(2).ToArray();
+        float sA = para[0].transform.lossyScale.z, sB = para[1].transform.lossyScale.z;
+        Vector3 start = Mysliwy.transform.position;
+        para[0].transform.position = start + Vector3.forward * 6;
+        para[1].transform.position = start + Vector3.forward * (6 + 1.4f * sA + sB);
+        foreach (MenadzerZwierzecia m in para) GameManager.instance.OdbierzHPZwierze(m, 1000, "Pluca");
+        W("wait 0.1");
+        Mysliwy.transform.position = start + Vector3.forward * (6 + 1.4f * sA);
+        W("wait 0.1");
+        Mysliwy.transform.position = start + Vector3.forward * (5 + 1.4f * sA);
+        W("wait 0.1", "press E", "click _Skrypty BtnZatwierdzOdbior");
+        Assert.False(Widac(para[0].name));
+        Assert.True(Widac(para[1].name));
     }
 
     [Fact]

@@ -107,6 +107,10 @@ public class RezerwatTesty
         W("press Mouse1");
         Assert.Equal(60, kamera.fieldOfView);
         Assert.False(strzelanie.gotowyDoStrzalu);
+        // Scoped out again within half a second, the pending zoom does not come.
+        W("press Mouse1", "wait 0.2", "press Mouse1", "wait 0.5");
+        Assert.Equal(60, kamera.fieldOfView);
+        Assert.False(strzelanie.gotowyDoStrzalu);
     }
 
     [Fact]
@@ -229,7 +233,13 @@ public class RezerwatTesty
     {
         File.Delete(Zapis);
         Start(0);
-        W("click MenuGlowne BtnGraj", "type InpNick Mysliwy", "click MenuGlowne BtnPotwierdz", "press F6");
+        W("click MenuGlowne BtnGraj", "type InpNick Mysliwy", "click MenuGlowne BtnPotwierdz");
+        // Another .txt in the save folder, written later, is not the save.
+        string inny = Path.Combine(FolderZapisu, "Inny.txt");
+        File.WriteAllText(inny, "{\"nazwaGracza\":\"Inny\"}");
+        File.SetLastWriteTime(inny, System.DateTime.Now.AddMinutes(1));
+        W("press F6");
+        File.Delete(inny);
         Assert.Equal("Gracz: Mysliwy", Tekst("CanvasHUD/StatyGracza/Nazwa"));
         Assert.Equal("Wczytano grę!", Tekst("CanvasHUD/ZapisText"));
         File.Delete(Zapis);

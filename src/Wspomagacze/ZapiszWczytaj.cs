@@ -37,9 +37,8 @@ namespace Wspomagacze
 
 		public static string WczytajDane(string plik)
 		{
-			// Ignores plik and returns the contents of the most recently written .txt file.
-			// Returns null if there is none.
-			FileInfo[] files = new DirectoryInfo(FOLDER_ZAPISU).GetFiles("*.txt");
+			// Returns the contents of plik in the save folder, or null if there is none.
+			FileInfo[] files = new DirectoryInfo(FOLDER_ZAPISU).GetFiles(plik);
 			FileInfo fileInfo = null;
 			foreach (FileInfo fileInfo2 in files)
 			{

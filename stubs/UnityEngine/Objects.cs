@@ -207,11 +207,15 @@ namespace UnityEngine
         [NonSerialized] internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
+        public void StopCoroutine(Coroutine routine) => Host.StopCoroutine(routine);
         public void Invoke(string methodName, float time) => Host.Invoke(this, methodName, time);
         public static void print(object message) => Debug.Log(message);
     }
 
-    public class Coroutine { }
+    public class Coroutine
+    {
+        [NonSerialized] internal object routine;
+    }
 
     public class WaitForSeconds
     {

@@ -164,7 +164,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Moves bodies by their velocity under gravity and drag, landing them on the solid box below; moves the agents;
-        /// then sends OnTriggerEnter or OnCollisionEnter to both sides of each new overlap of a body's collider.
+        /// then sends OnTriggerEnter or OnCollisionEnter to both sides of each new overlap of a body's collider,
+        /// and OnTriggerExit to both sides of each trigger overlap that ended with both colliders still there.
         /// </summary>
         internal static void Step(float dt)
         {
@@ -212,6 +213,11 @@ namespace UnityEngine
                     var pair = a.collider.id < b.collider.id ? (a.collider, b.collider) : (b.collider, a.collider);
                     if (now.Add(pair) && !touching.Contains(pair)) entered.Add(pair);
                 }
+            }
+            foreach (var (a, b) in touching.Where(p => !now.Contains(p) && p.Item1.Live && p.Item2.Live && (p.Item1.isTrigger || p.Item2.isTrigger)))
+            {
+                Host.Send(a.gameObject, "OnTriggerExit", b);
+                Host.Send(b.gameObject, "OnTriggerExit", a);
             }
             touching = now;
             foreach (var (a, b) in entered)
