@@ -32,7 +32,7 @@ public class GameManager : MonoBehaviour
 
     Ray promien;
 
-    RaycastHit[] udrzenia;
+    RaycastHit[] uderzenia;
 
     bool pauza;
     bool aktywnyWyzwanie;
@@ -286,11 +286,11 @@ public class GameManager : MonoBehaviour
         promien = new Ray(mojGraczGO.kameraGracz.transform.position, mojGraczGO.kameraGracz.transform.forward);
         // RaycastAll returns hits in no set order, so they are sorted by distance to walk from
         // nearest to farthest; range is 600 units.
-        udrzenia = Physics.RaycastAll(promien, 600).OrderBy(e => e.distance).ToArray();
+        uderzenia = Physics.RaycastAll(promien, 600).OrderBy(e => e.distance).ToArray();
 
         Vector3 pozycja = Vector3.zero;
         Quaternion rotacja = Quaternion.identity;
-        foreach (RaycastHit hit in udrzenia)
+        foreach (RaycastHit hit in uderzenia)
         {
 
             #region wykrywanieZwierza
@@ -324,8 +324,8 @@ public class GameManager : MonoBehaviour
                         {
                             // Base damage jitters by up to 2 either way, e.g. damage 50 gives 48
                             // to 52 before the body-part factor.
-                            float f = mojGraczGO.menadzerEkwipunku.aktywnaBron.damage - Random.Range(-2f, 2f);
-                            MenadzerZwierzecia pewneZwierze = hit.transform.root.gameObject.GetComponent<MenadzerZwierzecia>();
+                            float obrazenia = mojGraczGO.menadzerEkwipunku.aktywnaBron.damage - Random.Range(-2f, 2f);
+                            MenadzerZwierzecia trafioneZwierze = hit.transform.root.gameObject.GetComponent<MenadzerZwierzecia>();
 
                             // Body-part factors: head 1.1 to 1.5, lungs 0.66 to 0.86, torso 0.44
                             // to 0.66, legs 0.14 to 0.43, tail 0.09 to 0.19; any other tag keeps
@@ -333,22 +333,22 @@ public class GameManager : MonoBehaviour
                             switch (hit.transform.tag)  //pozycje trafienia
                             {
                                 case "Glowa":
-                                    f *= Random.Range(1.1f, 1.5f);
+                                    obrazenia *= Random.Range(1.1f, 1.5f);
                                     break;
                                 case "Pluca":
-                                    f *= Random.Range(0.66f, 0.86f);
+                                    obrazenia *= Random.Range(0.66f, 0.86f);
                                     break;
                                 case "Tulow":
-                                    f *= Random.Range(0.44f, 0.66f);
+                                    obrazenia *= Random.Range(0.44f, 0.66f);
                                     break;
                                 case "PNogi":
-                                    f *= Random.Range(0.14f, 0.43f);
+                                    obrazenia *= Random.Range(0.14f, 0.43f);
                                     break;
                                 case "TNogi":
-                                    f *= Random.Range(0.14f, 0.43f);
+                                    obrazenia *= Random.Range(0.14f, 0.43f);
                                     break;
                                 case "Ogon":
-                                    f *= Random.Range(0.09f, 0.19f);
+                                    obrazenia *= Random.Range(0.09f, 0.19f);
                                     break;
                                 default:
                                     break;
@@ -356,9 +356,9 @@ public class GameManager : MonoBehaviour
 
                             // Already-dead animals (zero life) take no further hits, so a corpse
                             // is not killed twice.
-                            if (pewneZwierze.domyslneZycie > 0)
+                            if (trafioneZwierze.domyslneZycie > 0)
                             {
-                                OdbierzHPZwierze(pewneZwierze, f, hit.transform.tag);
+                                OdbierzHPZwierze(trafioneZwierze, obrazenia, hit.transform.tag);
                             }
                         }
                     }
@@ -396,7 +396,7 @@ public class GameManager : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             int zwierze = Random.Range(0, (int)Zwierzeta.Gatunek.Jelen + 1);
-            Zwierzeta spawnZwierze = new Zwierzeta((Zwierzeta.Gatunek)zwierze);
+            new Zwierzeta((Zwierzeta.Gatunek)zwierze);
             if (zwierze == (int)Zwierzeta.Gatunek.Won)
             {
                 Destroy(GameObject.Find("Jelen"));
@@ -408,16 +408,14 @@ public class GameManager : MonoBehaviour
 
     public void OdbierzHPZwierze(MenadzerZwierzecia zwierze, float damage, string trafienie)
     {
-        bool czyneSharp = false;
         zwierze.domyslneZycie -= damage;
         // Life is clamped to 0 so the later greater-than-zero check treats the animal as dead.
         if (zwierze.domyslneZycie <= 0)
         {
-            czyneSharp = true;
             zwierze.domyslneZycie = 0;
             // Ragdoll push scales with fire rate times damage; e.g. rate 2 and damage 50 give 10.
-            float x = mojGraczGO.menadzerEkwipunku.aktywnaBron.szybkoscStrzelania * mojGraczGO.menadzerEkwipunku.aktywnaBron.damage * 0.1f;
-            zwierze.hitbox.Smierc(czyneSharp, mojGraczGO.kameraGracz.transform.forward, x);
+            float sila = mojGraczGO.menadzerEkwipunku.aktywnaBron.szybkoscStrzelania * mojGraczGO.menadzerEkwipunku.aktywnaBron.damage * 0.1f;
+            zwierze.hitbox.Smierc(true, mojGraczGO.kameraGracz.transform.forward, sila);
             // The tag of the killing hit is kept for the collection summary.
             zwierze.trafienia = trafienie;
 
@@ -472,12 +470,12 @@ public class GameManager : MonoBehaviour
     public void BtnZatwierdzOdbior()
     {
         // Looks the animal up again by its name, Ofiara_<id>, which no other object shares.
-        GameObject padlouna = GameObject.Find(ofiara.name);
-        padlouna.GetComponent<MenadzerZwierzecia>().trafienia = null;
-        DodajPieniadzeDoPortfela(padlouna); //zwiekszanie stanu konta gracza
-        Destroy(padlouna); //usuwanie zwierza
+        GameObject padlina = GameObject.Find(ofiara.name);
+        padlina.GetComponent<MenadzerZwierzecia>().trafienia = null;
+        DodajPieniadzeDoPortfela(padlina); //zwiekszanie stanu konta gracza
+        Destroy(padlina); //usuwanie zwierza
         ofiara = null;
-        padlouna = null;
+        padlina = null;
         CanvasOdbiory.SetActive(false);
         Pauza(false);
         odbieranieZwierza = false;
