@@ -36,9 +36,8 @@ public class MenadzerZwierzecia : MonoBehaviour
             // Renamed with the id so the blood object can be paired with it by name.
             gameObject.name = "Ofiara_" + zwierze.id;
             GameObject krew = Instantiate(krewPrefab, gameObject.transform.position + new Vector3(0, 0, -0.02f), Quaternion.LookRotation(-transform.up));
-            // Replacing the whole name with itself just sets the name; the pattern must match the
-            // Find in the collection step below.
-            krew.name = krew.name.Replace(krew.name, string.Format("Krew_Ofiara_{0}", zwierze.id));
+            // The name must match the Find in the collection step below.
+            krew.name = string.Format("Krew_Ofiara_{0}", zwierze.id);
             // The box trigger is enabled only after death, so collection can start only on a dead
             // animal.
             box.enabled = true;

@@ -73,7 +73,7 @@ public class Zwierzeta
         {
             // The new Zwierzeta's constructor adds the animal's one record, with its id, mass, sex
             // and score.
-            Zwierzeta z = new Zwierzeta(gatunek);
+            new Zwierzeta(gatunek);
         }
     }
 
@@ -165,7 +165,7 @@ public class Zwierzeta
         GameObject stworzonyZwierzak = (GameObject)GameObject.Instantiate(zwierze, randomPosition, Quaternion.identity);
         // The clone is renamed from "(Clone)" to the species name so that MenadzerZwierzecia.Start
         // can construct its Zwierzeta from gameObject.name.
-        stworzonyZwierzak.transform.name = stworzonyZwierzak.transform.name.Replace(stworzonyZwierzak.transform.name, this.nazwa);
+        stworzonyZwierzak.transform.name = this.nazwa;
 
         this.ocenaTrofeum = WyliczOcene(plec, gatunek, masa);
         Zwierze zwierzakSpawnowany = new Zwierze();
@@ -182,7 +182,7 @@ public class Zwierzeta
     string LosujPlec(string[] Plec)
     {
         // The exclusive upper bound makes both entries equally likely.
-        return Plec[UnityEngine.Random.Range(0, Plec.Length)].ToString();
+        return Plec[UnityEngine.Random.Range(0, Plec.Length)];
     }
 
     public static Sprite WezIkonkeZwierzecia(Zwierzeta.Gatunek gatunekZwierzecia)
