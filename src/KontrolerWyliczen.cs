@@ -5,22 +5,22 @@ public static class KontrolerWyliczen
 {
 	/// <summary>
 	/// Price for a shot animal. Unity's integer Random.Range excludes its max, so Range(100, 150)
-	/// yields 100 to 149. A score outside every listed band for its species leaves the result at 0.
+	/// yields 100 to 149. A score outside every listed band for its species leaves the price at 0.
 	/// </summary>
 	public static int WycenZwierze(MenadzerZwierzecia zwierze, float ocena)
 	{
-		int result = 0;
+		int cena = 0;
 		// A zero score takes the base band. Because zero falls in none of the later bands, nothing
 		// overwrites it.
 		if (ocena == 0f)
 		{
 			if (zwierze.zwierze.gatunek == Zwierzeta.Gatunek.Lis_Rudy)
 			{
-				result = UnityEngine.Random.Range(100, 150);
+				cena = UnityEngine.Random.Range(100, 150);
 			}
 			if (zwierze.zwierze.gatunek == Zwierzeta.Gatunek.Sarna || zwierze.zwierze.gatunek == Zwierzeta.Gatunek.Jelen)
 			{
-				result = UnityEngine.Random.Range(70, 125);
+				cena = UnityEngine.Random.Range(70, 125);
 			}
 		}
 		if (zwierze.zwierze.gatunek == Zwierzeta.Gatunek.Lis_Rudy)
@@ -29,48 +29,48 @@ public static class KontrolerWyliczen
 			// while 8.5 prices at 210 to 309.
 			if (ocena > 0f && ocena <= 8f)
 			{
-				result = UnityEngine.Random.Range(150, 210);
+				cena = UnityEngine.Random.Range(150, 210);
 			}
 			if (ocena > 8f && ocena <= 11f)
 			{
-				result = UnityEngine.Random.Range(210, 310);
+				cena = UnityEngine.Random.Range(210, 310);
 			}
 			if (ocena > 11f && ocena <= 17f)
 			{
-				result = UnityEngine.Random.Range(310, 470);
+				cena = UnityEngine.Random.Range(310, 470);
 			}
 		}
 		if (zwierze.zwierze.gatunek == Zwierzeta.Gatunek.Sarna)
 		{
 			if (ocena > 0f && ocena <= 46f)
 			{
-				result = UnityEngine.Random.Range(125, 174);
+				cena = UnityEngine.Random.Range(125, 174);
 			}
 			if (ocena > 46f && ocena <= 57f)
 			{
-				result = UnityEngine.Random.Range(174, 251);
+				cena = UnityEngine.Random.Range(174, 251);
 			}
 			if (ocena > 57f && ocena <= 73f)
 			{
-				result = UnityEngine.Random.Range(251, 320);
+				cena = UnityEngine.Random.Range(251, 320);
 			}
 		}
 		if (zwierze.zwierze.gatunek == Zwierzeta.Gatunek.Jelen)
 		{
 			if (ocena > 0f && ocena <= 116f)
 			{
-				result = UnityEngine.Random.Range(125, 185);
+				cena = UnityEngine.Random.Range(125, 185);
 			}
 			if (ocena > 116f && ocena <= 144f)
 			{
-				result = UnityEngine.Random.Range(185, 273);
+				cena = UnityEngine.Random.Range(185, 273);
 			}
 			if (ocena > 144f && ocena <= 173f)
 			{
-				result = UnityEngine.Random.Range(273, 340);
+				cena = UnityEngine.Random.Range(273, 340);
 			}
 		}
-		return result;
+		return cena;
 	}
 
 	/// <summary>
@@ -79,31 +79,31 @@ public static class KontrolerWyliczen
 	/// </summary>
 	public static string WyliczRzadkoscTrofeum(float trofeum, Zwierzeta.Gatunek gatunek, MenadzerZwierzecia zwierze)
 	{
-		string text = "";
+		string rzadkosc = "";
 		// This check reads the species from zwierze, not from gatunek. Only the bands below use
 		// the gatunek parameter.
 		if (zwierze.zwierze.gatunek != Zwierzeta.Gatunek.Lis_Rudy && trofeum == 0f && zwierze.zwierze.plec == "Samica")
 		{
-			text = "Pospolity Trywialny";
-			return text;
+			rzadkosc = "Pospolity Trywialny";
+			return rzadkosc;
 		}
 		if (gatunek == Zwierzeta.Gatunek.Lis_Rudy)
 		{
 			if (trofeum < 9f)
 			{
-				text = "Pospolity";
+				rzadkosc = "Pospolity";
 			}
 			if (trofeum >= 9f && trofeum < 12f)
 			{
-				text = "Rzadki";
+				rzadkosc = "Rzadki";
 			}
 			if (trofeum >= 12f && trofeum < 16f)
 			{
-				text = "Bardzo Rzadki";
+				rzadkosc = "Bardzo Rzadki";
 			}
 			if (trofeum >= 16f && trofeum < 18f)
 			{
-				text = "Legendarny";
+				rzadkosc = "Legendarny";
 			}
 		}
 		if (gatunek == Zwierzeta.Gatunek.Sarna)
@@ -112,41 +112,41 @@ public static class KontrolerWyliczen
 			// in the 174 to 250 band but grades Pospolity.
 			if (trofeum < 47f)
 			{
-				text = "Pospolity";
+				rzadkosc = "Pospolity";
 			}
 			if (trofeum >= 47f && trofeum < 58f)
 			{
-				text = "Rzadki";
+				rzadkosc = "Rzadki";
 			}
 			if (trofeum >= 58f && trofeum < 72f)
 			{
-				text = "Bardzo Rzadki";
+				rzadkosc = "Bardzo Rzadki";
 			}
 			if (trofeum >= 72f && trofeum < 74f)
 			{
-				text = "Legendarny";
+				rzadkosc = "Legendarny";
 			}
 		}
 		if (gatunek == Zwierzeta.Gatunek.Jelen)
 		{
 			if (trofeum < 117f)
 			{
-				text = "Pospolity";
+				rzadkosc = "Pospolity";
 			}
 			if (trofeum >= 117f && trofeum < 145f)
 			{
-				text = "Rzadki";
+				rzadkosc = "Rzadki";
 			}
 			if (trofeum >= 145f && trofeum < 172f)
 			{
-				text = "Bardzo Rzadki";
+				rzadkosc = "Bardzo Rzadki";
 			}
 			if (trofeum >= 172f && trofeum < 174f)
 			{
-				text = "Legendarny";
+				rzadkosc = "Legendarny";
 			}
 		}
-		return text;
+		return rzadkosc;
 	}
 
 	public static Sprite NadajOdznake(string ocena)

@@ -38,22 +38,22 @@ namespace Wspomagacze
 		public static string WczytajDane(string plik)
 		{
 			// Returns the contents of plik in the save folder, or null if there is none.
-			FileInfo[] files = new DirectoryInfo(FOLDER_ZAPISU).GetFiles(plik);
-			FileInfo fileInfo = null;
-			foreach (FileInfo fileInfo2 in files)
+			FileInfo[] pliki = new DirectoryInfo(FOLDER_ZAPISU).GetFiles(plik);
+			FileInfo najnowszy = null;
+			foreach (FileInfo kandydat in pliki)
 			{
-				if (fileInfo == null)
+				if (najnowszy == null)
 				{
-					fileInfo = fileInfo2;
+					najnowszy = kandydat;
 				}
-				else if (fileInfo2.LastWriteTime > fileInfo.LastWriteTime)
+				else if (kandydat.LastWriteTime > najnowszy.LastWriteTime)
 				{
-					fileInfo = fileInfo2;
+					najnowszy = kandydat;
 				}
 			}
-			if (fileInfo != null)
+			if (najnowszy != null)
 			{
-				return File.ReadAllText(fileInfo.FullName);
+				return File.ReadAllText(najnowszy.FullName);
 			}
 			return null;
 		}
