@@ -207,10 +207,10 @@ public class KontrolerRuchu : MonoBehaviour
         // any collider.
         if (Physics.Raycast(transform.position, Vector3.down, out nachylenieHit, wysokoscGracza * 0.5f + 0.3f))
         {
-            float f = Vector3.Angle(Vector3.up, nachylenieHit.normal);
+            float kat = Vector3.Angle(Vector3.up, nachylenieHit.normal);
             // Flat ground (angle 0) is not a slope, nor is anything steeper than maxKatNachylenie,
             // 45 degrees like Unity's own default slope limit.
-            return f < maxKatNachylenie && f != 0;
+            return kat < maxKatNachylenie && kat != 0;
         }
         return false;
     }

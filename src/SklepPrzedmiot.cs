@@ -43,7 +43,7 @@ public class SklepPrzedmiot : MonoBehaviour
         cenaTxt.text = przedmiot.cena.ToString();
     }
 
-    string DOKUPIENIA = "";
+    string doKupienia = "";
     /// <summary>
     /// Fills the shared info panel; its children 1 to 5 must be animals, reload time, fire rate,
     /// magazine and description.
@@ -61,7 +61,7 @@ public class SklepPrzedmiot : MonoBehaviour
         switch (bron)
         {
             case DostepnaBron.CZ_600:
-                DOKUPIENIA = przedmiot.nazwa;
+                doKupienia = przedmiot.nazwa;
 
                 zwierzetaTxt.text = "Lis, Sarna, Jeleń, Dzik";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
@@ -71,7 +71,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 opisTxt.text = "CZ 600, jest to podstawowe wyposażenie, bez ktorego żadn myśliwy nie powinien wychozić z domu.";
                 break;
             case DostepnaBron.CZ_600_LUX:
-                DOKUPIENIA = przedmiot.nazwa;
+                doKupienia = przedmiot.nazwa;
 
                 zwierzetaTxt.text = "Lis, Sarna, Jeleń, Dzik";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
@@ -81,7 +81,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 opisTxt.text = "Sztucer CZ 600 to podstawowy w wersji Lux, jego budowa oraz styl zachwycają a jego parametry pozwalają na swobodne polowani na mniejsze zwierzęta. IDealny dla początkującgo myśliwego!";
                 break;
             case DostepnaBron.M300:
-                DOKUPIENIA = przedmiot.nazwa;
+                doKupienia = przedmiot.nazwa;
 
                 zwierzetaTxt.text = "Lis, Sarna, Jeleń, Dzik";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
@@ -91,7 +91,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 opisTxt.text = "M300 jest to sztucer, przystosowany do polowań na średnie jak i wieksze gatunki zwirząt. Idalnie sprawdzi si w każdych warunkach.";
                 break;
             case DostepnaBron.Colt_1911:
-                DOKUPIENIA = przedmiot.nazwa;
+                doKupienia = przedmiot.nazwa;
 
                 zwierzetaTxt.text = "Lis, Sarna, Jeleń";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
@@ -101,7 +101,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 opisTxt.text = "Pistolet średniego kalibru. Doskonale nadaje się do polowań na małą i średnią zwierzynę.";
                 break;
             case DostepnaBron.Colt_SAA_HP:
-                DOKUPIENIA = przedmiot.nazwa;
+                doKupienia = przedmiot.nazwa;
 
                 zwierzetaTxt.text = "Jeleń, Dzik, Niedźwiedź";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
@@ -111,7 +111,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 opisTxt.text = "Rewolwer dużgo kalibru. Dobrze spełnia się w roli pogromcy średnich oraz większych zwierząt.";
                 break;
             case DostepnaBron.double_barrel:
-                DOKUPIENIA = przedmiot.nazwa;
+                doKupienia = przedmiot.nazwa;
 
                 zwierzetaTxt.text = "Kaczki Krzyżówki, Bażanty, Kuropatwy, Głuszce, Zające";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();
@@ -121,7 +121,7 @@ public class SklepPrzedmiot : MonoBehaviour
                 opisTxt.text = "Shotgun Double Barrel. Broń idalna na polowania na ptactwo jak i również poradzi sobie znakomicie ze zwierzętami lądowymi.";
                 break;
             case DostepnaBron.Mossberg_590A1:
-                DOKUPIENIA = przedmiot.nazwa;
+                doKupienia = przedmiot.nazwa;
 
                 zwierzetaTxt.text = "Kaczki Krzyżówki, Bażanty, Kuropatwy, Głuszce, Zające, Lisy, Sarny";
                 szybkStrzTxt.text = "Szybkostrzelność: " + przedmiot.szybkoscStrzelania.ToString();

@@ -157,10 +157,10 @@ public class Strzelanie : MonoBehaviour
         flash.rotation = gameManager.mojGraczGO.wystrzalPoz.rotation;
 
         //Tworzymy sobie prefab pocisku
-        Transform incomingBullet = Instantiate(GraczGO.lecacyPociskPrefab, gameManager.mojGraczGO.wystrzalPoz, false).transform;
+        Transform pocisk = Instantiate(GraczGO.lecacyPociskPrefab, gameManager.mojGraczGO.wystrzalPoz, false).transform;
         //Ustawienie miejsza wystrzału przy namierzeniu na cel
-        incomingBullet.position = gameManager.mojGraczGO.wystrzalPoz.position;
-        incomingBullet.rotation = gameManager.mojGraczGO.wystrzalPoz.rotation;
+        pocisk.position = gameManager.mojGraczGO.wystrzalPoz.position;
+        pocisk.rotation = gameManager.mojGraczGO.wystrzalPoz.rotation;
 
         gameManager.StrzalRozpoznanie(true);
     }
