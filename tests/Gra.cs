@@ -21,7 +21,7 @@ static class Gra
     {
         // The save goes to a documents folder of the tests' own.
         string dom = Path.Combine(Path.GetTempPath(), "hunters-testy-" + Environment.ProcessId);
-        // The save folder is there from the start, as it is after the game's first start (job 1).
+        // The save folder is there from the start, as it is after the game's first start.
         FolderZapisu = Path.Combine(dom, "Documents", "Hunters");
         Directory.CreateDirectory(FolderZapisu);
         Environment.SetEnvironmentVariable("HOME", dom);

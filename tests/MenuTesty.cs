@@ -7,7 +7,7 @@ using static Gra;
 public class MenuTesty
 {
     [Fact]
-    public void Job1_OtwarcieGryZakladaFolderZapisuWDokumentach()
+    public void OtwarcieGryZakladaFolderZapisuWDokumentach()
     {
         if (Directory.Exists(FolderZapisu)) Directory.Delete(FolderZapisu, true);
         Start(0);
@@ -15,7 +15,7 @@ public class MenuTesty
     }
 
     [Fact]
-    public void Job2_GrajBezZapisuOtwieraKreatorAZZapisemRezerwat()
+    public void GrajBezZapisuOtwieraKreatorAZZapisemRezerwat()
     {
         File.Delete(Zapis);
         Start(0);
@@ -27,7 +27,7 @@ public class MenuTesty
     }
 
     [Fact]
-    public void Job3_NickKrotszyNiz5NieJestZapisywanyDluzszyTak()
+    public void NickKrotszyNiz5NieJestZapisywanyDluzszyTak()
     {
         File.Delete(Zapis);
         Start(0);
@@ -40,7 +40,7 @@ public class MenuTesty
     }
 
     [Fact]
-    public void Job4_RezerwatyPokazujaPanel()
+    public void RezerwatyPokazujaPanel()
     {
         Start(0);
         W("click MenuGlowne BtnRezerwaty");
@@ -48,7 +48,7 @@ public class MenuTesty
     }
 
     [Fact]
-    public void Job5_WyjdzKonczyGre()
+    public void WyjdzKonczyGre()
     {
         Start(0);
         W("click MenuGlowne BtnWyjdz");

@@ -7,7 +7,7 @@ using static Gra;
 public class PolowanieTesty
 {
     [Fact]
-    public void Job12_TrafioneZwierzePadaJakoRagdoll()
+    public void TrafioneZwierzePadaJakoRagdoll()
     {
         Start();
         MenadzerZwierzecia z = PostawZwierze(12);
@@ -39,7 +39,7 @@ public class PolowanieTesty
     }
 
     [Fact]
-    public void Job13_RozpoznanieZwierzeciaPodE()
+    public void RozpoznanieZwierzeciaPodE()
     {
         Start();
         MenadzerZwierzecia z = PostawZwierze(12);
@@ -61,7 +61,7 @@ public class PolowanieTesty
     }
 
     [Fact]
-    public void Job14_OdbiorZabitegoZwierzeciaDajeNagrode()
+    public void OdbiorZabitegoZwierzeciaDajeNagrode()
     {
         Start();
         MenadzerZwierzecia z = PostawZwierze(12, true);
@@ -115,7 +115,7 @@ public class PolowanieTesty
     }
 
     [Fact]
-    public void Job21_ZwierzeUciekaPrzedMysliwym()
+    public void ZwierzeUciekaPrzedMysliwym()
     {
         Start();
         MenadzerZwierzecia z = PostawZwierze(4);
@@ -124,7 +124,7 @@ public class PolowanieTesty
     }
 
     [Fact]
-    public void Job22_WabikPrzyciagaZyweZwierzetaWZasiegu()
+    public void WabikPrzyciagaZyweZwierzetaWZasiegu()
     {
         Start();
         MenadzerZwierzecia[] z = Zwierzeta();

@@ -9,7 +9,7 @@ using static Gra;
 public class RezerwatTesty
 {
     [Fact]
-    public void Job6_WejscieDoRezerwatuPokazujeHudIPieciaZwierzatNaZiemi()
+    public void WejscieDoRezerwatuPokazujeHudIPieciaZwierzatNaZiemi()
     {
         // Every visit, not only the first, brings five animals of the three species.
         for (int wizyta = 0; wizyta < 3; wizyta++)
@@ -31,7 +31,7 @@ public class RezerwatTesty
     }
 
     [Fact]
-    public void Job7_ChodzenieBiegKucanieSkokIRozgladanie()
+    public void ChodzenieBiegKucanieSkokIRozgladanie()
     {
         Start();
         Transform gracz = Mysliwy.transform;
@@ -75,7 +75,7 @@ public class RezerwatTesty
     }
 
     [Fact]
-    public void Job8_Klawisze123WyjmujaBronieIWabik()
+    public void Klawisze123WyjmujaBronieIWabik()
     {
         Start();
         W("press Alpha1");
@@ -93,7 +93,7 @@ public class RezerwatTesty
     }
 
     [Fact]
-    public void Job9_CelowanieZmieniaPoleWidzeniaPoPolSekundzie()
+    public void CelowanieZmieniaPoleWidzeniaPoPolSekundzie()
     {
         Start();
         Camera kamera = O("Gracz/TrzymaczKamery/Kamera").GetComponent<Camera>();
@@ -114,7 +114,7 @@ public class RezerwatTesty
     }
 
     [Fact]
-    public void Job10_StrzalZostawiaBlyskPociskIDziureIZabieraNaboj()
+    public void StrzalZostawiaBlyskPociskIDziureIZabieraNaboj()
     {
         Start();
         Celownik();
@@ -135,7 +135,7 @@ public class RezerwatTesty
     }
 
     [Fact]
-    public void Job11_PrzeladowanieUzupelniaMagazynekZZapasu()
+    public void PrzeladowanieUzupelniaMagazynekZZapasu()
     {
         Start();
         Celownik();
@@ -153,7 +153,7 @@ public class RezerwatTesty
     }
 
     [Fact]
-    public void Job16_EscapePauzujeIWznawia()
+    public void EscapePauzujeIWznawia()
     {
         Start();
         Celownik();
@@ -175,7 +175,7 @@ public class RezerwatTesty
     }
 
     [Fact]
-    public void Job17_EkwipunekIWyzwaniaWykluczajaSie()
+    public void EkwipunekIWyzwaniaWykluczajaSie()
     {
         Start();
         W("press I");
@@ -195,7 +195,7 @@ public class RezerwatTesty
     }
 
     [Fact]
-    public void Job18_SklepPokazujeGrupySzczegolyIKupuje()
+    public void SklepPokazujeGrupySzczegolyIKupuje()
     {
         Start();
         Celownik();
@@ -229,7 +229,7 @@ public class RezerwatTesty
     }
 
     [Fact]
-    public void Job19_F5ZapisujeAF6WczytujeNazweGracza()
+    public void F5ZapisujeAF6WczytujeNazweGracza()
     {
         File.Delete(Zapis);
         Start(0);
@@ -249,7 +249,7 @@ public class RezerwatTesty
     }
 
     [Fact]
-    public void Job20_WyjscieDoMenuIDoPulpitu()
+    public void WyjscieDoMenuIDoPulpitu()
     {
         Start();
         W("click _Skrypty BtnDoMenu");
@@ -260,7 +260,7 @@ public class RezerwatTesty
     }
 
     [Fact]
-    public void Job23_DzwiekiBroniIOtoczenia()
+    public void DzwiekiBroniIOtoczenia()
     {
         Start();
         W("press Alpha2", "press Mouse1", "wait 0.5", "press Mouse0", "press R", "wait 30");

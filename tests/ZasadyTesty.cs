@@ -14,7 +14,7 @@ public class ZasadyTesty
     }
 
     [Fact]
-    public void Job15_LisMaWlasneCenyIRzadkoscDlaObuPlci()
+    public void LisMaWlasneCenyIRzadkoscDlaObuPlci()
     {
         MenadzerZwierzecia samica = Zwierze("Lis_Rudy", "Samica");
         Assert.InRange(KontrolerWyliczen.WycenZwierze(samica, 0), 100, 149);
