@@ -9,8 +9,8 @@ namespace Wspomagacze
 
 		public static void UzupelnienieBrakow()
 		{
-			// Must run before WczytajDane, because DirectoryInfo.GetFiles throws when the folder
-			// is missing.
+			// Must run before NadpiszDane, because File.WriteAllText throws when the folder is
+			// missing.
 			if (!Directory.Exists(FOLDER_ZAPISU))
 			{
 				Directory.CreateDirectory(FOLDER_ZAPISU);
@@ -38,22 +38,9 @@ namespace Wspomagacze
 		public static string WczytajDane(string plik)
 		{
 			// Returns the contents of plik in the save folder, or null if there is none.
-			FileInfo[] pliki = new DirectoryInfo(FOLDER_ZAPISU).GetFiles(plik);
-			FileInfo najnowszy = null;
-			foreach (FileInfo kandydat in pliki)
+			if (KatalogZapisu(plik))
 			{
-				if (najnowszy == null)
-				{
-					najnowszy = kandydat;
-				}
-				else if (kandydat.LastWriteTime > najnowszy.LastWriteTime)
-				{
-					najnowszy = kandydat;
-				}
-			}
-			if (najnowszy != null)
-			{
-				return File.ReadAllText(najnowszy.FullName);
+				return File.ReadAllText(FOLDER_ZAPISU + plik);
 			}
 			return null;
 		}
