@@ -273,7 +273,7 @@ public class GameManager : MonoBehaviour
         Application.Quit();
     }
 
-    void DodajPieniadzeDoPortfela(GameObject zwierzeGO)
+    void DodajPieniadzeDoPortfela()
     {
         // The reward priced and shown by Odbieranie.
         mojGracz.domysknyStanKonta += wynagrodzenie;
@@ -472,7 +472,7 @@ public class GameManager : MonoBehaviour
         // Looks the animal up again by its name, Ofiara_<id>, which no other object shares.
         GameObject padlina = GameObject.Find(ofiara.name);
         padlina.GetComponent<MenadzerZwierzecia>().trafienia = null;
-        DodajPieniadzeDoPortfela(padlina); //zwiekszanie stanu konta gracza
+        DodajPieniadzeDoPortfela(); //zwiekszanie stanu konta gracza
         Destroy(padlina); //usuwanie zwierza
         ofiara = null;
         padlina = null;
