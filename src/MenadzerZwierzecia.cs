@@ -68,7 +68,6 @@ public class MenadzerZwierzecia : MonoBehaviour
             odbieranie = true;
             moznaOdebrac = true;
             GameManager.instance.kontrolerGUI.ikonkaInterakcji.gameObject.SetActive(true);
-            GameManager.instance.ofiara = this;
         }
     }
 
